@@ -34,8 +34,6 @@ public class house : MonoBehaviour {
 		// Holding Space leaves the house.
 		if (Input.GetKey (KeyCode.Space)) {
 			stay = false;
-		} 
-		if (!stay) {
 			player.GetComponent<SpriteRenderer> ().enabled = true;
 			player.GetComponent<TrailRenderer> ().enabled = true;
 		}
