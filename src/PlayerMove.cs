@@ -33,16 +33,16 @@ public class PlayerMove : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			escape ();
 		}
-		// While tired, health drains 0.05 per frame; otherwise it regains 0.5 per frame up to 100.
+		// Each frame of play, health drains 0.05 while tired; otherwise it regains 0.5 up to 100.
 		if (tire) {
 			if (health.sizeDelta.x > 0) {
-				health.sizeDelta = new Vector2 (health.sizeDelta.x - 0.05f, 20f);
+				health.sizeDelta = new Vector2 (health.sizeDelta.x - 0.05f * Time.timeScale, 20f);
 			}
 		}
 		if (!tire) {
 			// The 0.5 step can overshoot 100 slightly, e.g. 99.8 becomes 100.3.
 			if (health.sizeDelta.x < 100) {
-				health.sizeDelta = new Vector2 (health.sizeDelta.x + 0.5f, 20f);
+				health.sizeDelta = new Vector2 (health.sizeDelta.x + 0.5f * Time.timeScale, 20f);
 			}
 		}
 	}

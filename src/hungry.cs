@@ -8,9 +8,9 @@ public class hungry : MonoBehaviour {
 
 	void Update () {
 
-		// Drains 0.01 per frame, so the drain rate depends on frame rate.
+		// Drains 0.01 per frame of play, so the drain rate depends on frame rate.
 		if (hunger.sizeDelta.x > 0) {
-			hunger.sizeDelta = new Vector2 (hunger.sizeDelta.x - 0.01f, 20f);
+			hunger.sizeDelta = new Vector2 (hunger.sizeDelta.x - 0.01f * Time.timeScale, 20f);
 		}
 		// The bar turns red at 20 or below.
 		if (hunger.sizeDelta.x <= 20)

@@ -170,13 +170,8 @@ namespace UnityEngine {
 		internal static string next;
 		static readonly List<(IEnumerator routine, float wake)> routines = new ();
 		static readonly HashSet<(GameObject, GameObject)> touching = new ();
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new ();
 
-		internal static MethodInfo Method (Type type, string name) {
-			if (!methods.TryGetValue ((type, name), out var m))
-				methods[(type, name)] = m = type.GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			return m;
-		}
+		internal static MethodInfo Method (Type type, string name) => type.GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
 		internal static void Step (IEnumerator routine) {
 			if (routine.MoveNext ())

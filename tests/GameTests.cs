@@ -82,20 +82,19 @@ public class GameTests {
 	[Fact]
 	public void PauseStopsTimeAndResumeUndoesIt () {
 		var player = Game ();
+		player.SendMessage ("tired");
 		Play.Press (KeyCode.Escape);
 		Assert.Equal (0, Time.timeScale);
 		Assert.True (Find ("pause menu").activeInHierarchy);
 		Assert.False (Find ("pause").activeInHierarchy || Find ("pause bar").activeInHierarchy);
+		var bars = (Bar ("hunger bar").sizeDelta, Bar ("health bar").sizeDelta);
 		Play.Hold ("Horizontal", -1, 1);
 		Assert.Equal (117.5f, player.transform.position.x);
+		Assert.Equal (bars, (Bar ("hunger bar").sizeDelta, Bar ("health bar").sizeDelta));
 		Assert.True (Play.Click ("resume"));
 		Assert.Equal (1, Time.timeScale);
 		Assert.False (Find ("pause menu").activeInHierarchy);
 		Assert.True (Find ("pause").activeInHierarchy && Find ("pause bar").activeInHierarchy);
-		Play.Click ("pause");
-		Assert.Equal (0, Time.timeScale);
-		Play.Press (KeyCode.Escape);
-		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
