@@ -28,7 +28,7 @@ public class PlayerMove : MonoBehaviour {
 		// Going past 120 on either axis sends the player back to the origin.
 		if (transform.position.y <= -120f || transform.position.y >= 120
 			|| transform.position.x <= -120f || transform.position.x >= 120) { 
-			transform.position = new Vector2 (0, 00);
+			transform.position = new Vector2 (0, 0);
 		}
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			escape ();
